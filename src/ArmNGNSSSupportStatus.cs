@@ -1,6 +1,3 @@
-using System.Runtime.CompilerServices;
-using UnityEngine.Bindings;
-
 namespace UnityEngine.Arm.NG
 {
     /// <summary>

@@ -1,6 +1,4 @@
 using System;
-using System.Runtime.CompilerServices;
-using UnityEngine.Bindings;
 
 namespace UnityEngine.Arm.NG
 {
